@@ -87,7 +87,7 @@ namespace pictools
 			//采用文本保存
 			try
 			{
-				string path = Application.StartupPath+"\\settings.conf";
+				string path = Path.Combine(Application.StartupPath,"settings.conf");
 				FileInfo fi = new FileInfo(path);
 				if (fi.Exists ==true)
 				{
@@ -217,9 +217,11 @@ namespace pictools
 				comboBox1.Enabled = Envirement.changeFormat;
 				comboBox1.Text = Envirement.formatType;
 				// Setting item 0 first leaves a valid selection in the drop-down list even if the
-				// saved rotation text matches none of its items.
+				// saved rotation text matches none of its items. Its SelectedIndexChanged overwrites
+				// Envirement.RotateText, so the saved text is kept aside first.
+				string rotateText = Envirement.RotateText;
 				comboBox2.Text = (string)comboBox2.Items[0];
-				comboBox2.Text = Envirement.RotateText;
+				comboBox2.Text = rotateText;
 				checkBox2.Checked = Envirement.TextRotated;
 
 					
@@ -250,7 +252,7 @@ namespace pictools
 		{
 			try
 			{
-				string path = Application.StartupPath+"\\settings.conf";
+				string path = Path.Combine(Application.StartupPath,"settings.conf");
 				FileInfo fi = new FileInfo(path);
 				FileStream fs=null;
 				if (fi.Exists == false)
@@ -408,7 +410,7 @@ namespace pictools
 					
 					if (Envirement.formatType.EndsWith("jpg"))
 					{
-						tempFile = this.savepath.Text.Trim()+"\\"+finalname+".jpg";
+						tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".jpg");
 						FileInfo fi = new FileInfo(tempFile);
 						if (fi.Exists == true)
 						{
@@ -432,7 +434,7 @@ namespace pictools
 					}
 					else if (Envirement.formatType.EndsWith("gif"))
 					{
-						tempFile = this.savepath.Text.Trim()+"\\"+finalname+".gif";
+						tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".gif");
 						FileInfo fi = new FileInfo(tempFile);
 						if (fi.Exists == true)
 						{
@@ -453,7 +455,7 @@ namespace pictools
 					}
 					else if (Envirement.formatType.EndsWith("png"))
 					{
-						tempFile = this.savepath.Text.Trim()+"\\"+finalname+".png";
+						tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".png");
 						FileInfo fi = new FileInfo(tempFile);
 						if (fi.Exists == true)
 						{
@@ -474,7 +476,7 @@ namespace pictools
 					}
 					else if (Envirement.formatType.EndsWith("bmp"))
 					{
-						tempFile = this.savepath.Text.Trim()+"\\"+finalname+".bmp";
+						tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".bmp");
 						FileInfo fi = new FileInfo(tempFile);
 						if (fi.Exists == true)
 						{
@@ -495,7 +497,7 @@ namespace pictools
 					}
 					else
 					{
-						tempFile = this.savepath.Text.Trim()+"\\"+finalname+".jpg";
+						tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".jpg");
 						FileInfo fi = new FileInfo(tempFile);
 						if (fi.Exists == true)
 						{
@@ -517,7 +519,7 @@ namespace pictools
 				}
 				else if (oldFormat.EndsWith("jpg")||oldFormat.EndsWith("jpeg"))
 				{
-					tempFile = this.savepath.Text.Trim()+"\\"+finalname+".jpg";
+					tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".jpg");
 					FileInfo fi = new FileInfo(tempFile);
 					if (fi.Exists == true)
 					{
@@ -538,7 +540,7 @@ namespace pictools
 				}
 				else if (oldFormat.EndsWith("gif"))
 				{
-					tempFile = this.savepath.Text.Trim()+"\\"+finalname+".gif";
+					tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".gif");
 					FileInfo fi = new FileInfo(tempFile);
 					if (fi.Exists == true)
 					{
@@ -559,7 +561,7 @@ namespace pictools
 				}
 				else if (oldFormat.EndsWith("png"))
 				{
-					tempFile = this.savepath.Text.Trim()+"\\"+finalname+".png";
+					tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".png");
 					FileInfo fi = new FileInfo(tempFile);
 					if (fi.Exists == true)
 					{
@@ -580,7 +582,7 @@ namespace pictools
 				}
 				else if (oldFormat.EndsWith("bmp"))
 				{
-					tempFile = this.savepath.Text.Trim()+"\\"+finalname+".bmp";
+					tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".bmp");
 					FileInfo fi = new FileInfo(tempFile);
 					if (fi.Exists == true)
 					{
@@ -601,7 +603,7 @@ namespace pictools
 				}
 				else //默认是JPG
 				{
-					tempFile = this.savepath.Text.Trim()+"\\"+finalname+".jpg";
+					tempFile = Path.Combine(this.savepath.Text.Trim(),finalname+".jpg");
 					FileInfo fi = new FileInfo(tempFile);
 					if (fi.Exists == true)
 					{
@@ -1394,7 +1396,7 @@ namespace pictools
 			textBox1.Text = "正在处理文件,请稍等...";
 			for (int i =0;i<length;i++)
 			{
-				listBox1.Items[i].ToString();
+				Convert(listBox1.Items[i].ToString());
 			}
 			textBox1.AppendText("\n处理完毕!");
 		}
@@ -1416,7 +1418,7 @@ namespace pictools
 		{
 			try
 			{
-				System.Diagnostics.Process.Start(Application.StartupPath+"\\help.chm");
+				System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath,"help.chm"));
 			}
 			catch(Exception)
 			{
