@@ -67,13 +67,19 @@ namespace pictools
 			InitDatas();
 			this.RefreshView();
 
-			// Opens the key with write access under LocalMachine. When the key is absent the
-			// version and path are simply not recorded.
-			RegistryKey rk=Registry.LocalMachine.OpenSubKey(@"Software\belnevia\batchpictool",true);
-			if (rk != null)
+			// Opens the key with write access under LocalMachine. When the key is absent, or the
+			// user has no right to write it, the version and path are simply not recorded.
+			try
 			{
-				rk.SetValue("version",(double)2.1);
-				rk.SetValue("path",Application.StartupPath);
+				RegistryKey rk=Registry.LocalMachine.OpenSubKey(@"Software\belnevia\batchpictool",true);
+				if (rk != null)
+				{
+					rk.SetValue("version",(double)2.1);
+					rk.SetValue("path",Application.StartupPath);
+				}
+			}
+			catch (System.Security.SecurityException)
+			{
 			}
 			
 		}
@@ -85,13 +91,14 @@ namespace pictools
 		private void  InitDatas()
 		{
 			//采用文本保存
+			StreamReader sr = null;
 			try
 			{
 				string path = Path.Combine(Application.StartupPath,"settings.conf");
 				FileInfo fi = new FileInfo(path);
 				if (fi.Exists ==true)
 				{
-					StreamReader sr = new StreamReader(path,System.Text.Encoding.GetEncoding("GB2312"));
+					sr = new StreamReader(path,System.Text.Encoding.GetEncoding("GB2312"));
 					// Each ReadLine consumes exactly one field in the order SaveConfigInfo writes
 					// them. Adding or removing a field means changing both methods together.
 					string info = sr.ReadLine().Trim();
@@ -228,6 +235,10 @@ namespace pictools
 			}
 			catch (Exception)
 			{
+				if (sr != null)
+				{
+					sr.Close();
+				}
 				MessageBox.Show(this,"配置文件损坏，无法恢复上次的配置信息，系统将采用缺省配置。","消息框",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				// On a damaged settings file this returns before the registry check below.
 				return;
@@ -423,7 +434,9 @@ namespace pictools
 							else
 							{
 								textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
-								// A skipped file returns before the Dispose calls further down.
+								fImage.Dispose();
+								newimg.Dispose();
+								g.Dispose();
 								return;
 							}
 						}
@@ -445,6 +458,9 @@ namespace pictools
 							else
 							{
 								textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+								fImage.Dispose();
+								newimg.Dispose();
+								g.Dispose();
 								return;
 							}
 						}
@@ -466,6 +482,9 @@ namespace pictools
 							else
 							{
 								textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+								fImage.Dispose();
+								newimg.Dispose();
+								g.Dispose();
 								return;
 							}
 						}
@@ -487,6 +506,9 @@ namespace pictools
 							else
 							{
 								textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+								fImage.Dispose();
+								newimg.Dispose();
+								g.Dispose();
 								return;
 							}
 						}
@@ -508,6 +530,9 @@ namespace pictools
 							else
 							{
 								textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+								fImage.Dispose();
+								newimg.Dispose();
+								g.Dispose();
 								return;
 							}
 						}
@@ -530,6 +555,9 @@ namespace pictools
 						else
 						{
 							textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+							fImage.Dispose();
+							newimg.Dispose();
+							g.Dispose();
 							return;
 						}
 					}
@@ -551,6 +579,9 @@ namespace pictools
 						else
 						{
 							textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+							fImage.Dispose();
+							newimg.Dispose();
+							g.Dispose();
 							return;
 						}
 					}
@@ -572,6 +603,9 @@ namespace pictools
 						else
 						{
 							textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+							fImage.Dispose();
+							newimg.Dispose();
+							g.Dispose();
 							return;
 						}
 					}
@@ -593,6 +627,9 @@ namespace pictools
 						else
 						{
 							textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+							fImage.Dispose();
+							newimg.Dispose();
+							g.Dispose();
 							return;
 						}
 					}
@@ -614,6 +651,9 @@ namespace pictools
 						else
 						{
 							textBox1.AppendText("\n源文件:"+source+"\n目标已经存在，跳过!\n");
+							fImage.Dispose();
+							newimg.Dispose();
+							g.Dispose();
 							return;
 						}
 					}
@@ -701,15 +741,19 @@ namespace pictools
 			// Eight copies in the border colour, each offset by one pixel in every direction
 			// around (x,y), form the outline. The fill colour is drawn last so it sits on top;
 			// changing that order would hide the fill under the border.
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x-1,y);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x-1,y-1);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x,y-1);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x,y+1);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x-1,y+1);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x+1,y-1);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x+1,y);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.borderColor),x+1,y+1);
-			g.DrawString(Envirement.text,Envirement.font,new SolidBrush(Envirement.foreColor),x,y);
+			SolidBrush borderBrush = new SolidBrush(Envirement.borderColor);
+			SolidBrush foreBrush = new SolidBrush(Envirement.foreColor);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x-1,y);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x-1,y-1);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x,y-1);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x,y+1);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x-1,y+1);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x+1,y-1);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x+1,y);
+			g.DrawString(Envirement.text,Envirement.font,borderBrush,x+1,y+1);
+			g.DrawString(Envirement.text,Envirement.font,foreBrush,x,y);
+			borderBrush.Dispose();
+			foreBrush.Dispose();
 			g.Dispose();
 		}
 
@@ -1240,7 +1284,7 @@ namespace pictools
 				if (openFile.FileNames.Length >5)
 				{
 					MessageBox.Show(this,"未注册版本每次只能批量处理5张图片!","消息框",MessageBoxButtons.OK,MessageBoxIcon.Information);
-					count = 5;
+					int count = 5;
 					for (int i=0;i<count;i++)
 					{
 						listBox1.Items.Add(openFile.FileNames[i]);

@@ -71,6 +71,36 @@ public class BatchTests : Ui
 	}
 
 	[Fact]
+	public void PickingSixKeepsFiveAndRenamingStillStartsAtOne()
+	{
+		var paths = Enumerable.Range(0, 6).Select(i => Picture(i + ".png", 40, 30, ImageFormat.Png)).ToList();
+		var list = Get<ListBox>(form, "listBox1");
+		list.Items.Clear();
+		var said = Run(() => Call(form, "button1_Click"), dialog =>
+		{
+			// Mono's file dialog hangs if it closes while it still makes the thumbnails of its folder.
+			var timer = new System.Windows.Forms.Timer { Interval = 1000 };
+			timer.Tick += (s, e) =>
+			{
+				timer.Dispose();
+				dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = string.Join(" ", paths.Select(p => "\"" + p + "\""));
+				((Button)dialog.AcceptButton).PerformClick();
+			};
+			timer.Start();
+		});
+
+		Assert.Equal(new[] { "未注册版本每次只能批量处理5张图片!" }, said);
+		Assert.Equal(paths.Take(5), list.Items.Cast<string>());
+		Run(() =>
+		{
+			Get<CheckBox>(form, "named").Checked = true;
+			Get<TextBox>(form, "name").Text = "样张";
+			Call(form, "button4_Click");
+		});
+		Assert.Equal(Enumerable.Range(1, 5).Select(i => "样张" + i + ".png"), Directory.GetFiles(output).Select(Path.GetFileName).OrderBy(n => n));
+	}
+
+	[Fact]
 	public void AbsoluteSizeAndRotationKeepEachFormat()
 	{
 		Picture("a.png", 1600, 1200, ImageFormat.Png);
