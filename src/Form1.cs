@@ -160,16 +160,16 @@ namespace pictools
 					Envirement.text = sr.ReadLine();
 					Envirement.x = Int32.Parse(sr.ReadLine());
 					Envirement.y = Int32.Parse(sr.ReadLine());
+					int alpha = Int32.Parse(sr.ReadLine());
 					int r = Int32.Parse(sr.ReadLine());
 					int g = Int32.Parse(sr.ReadLine());
 					int b = Int32.Parse(sr.ReadLine());
-					int alpha = Int32.Parse(sr.ReadLine());
-					Envirement.borderColor = Color.FromArgb(r,g,b,alpha);
+					Envirement.borderColor = Color.FromArgb(alpha,r,g,b);
+					alpha = Int32.Parse(sr.ReadLine());
 					r = Int32.Parse(sr.ReadLine());
 					g = Int32.Parse(sr.ReadLine());
 					b = Int32.Parse(sr.ReadLine());
-					alpha = Int32.Parse(sr.ReadLine());
-					Envirement.foreColor = Color.FromArgb(r,g,b,alpha);
+					Envirement.foreColor = Color.FromArgb(alpha,r,g,b);
 					string family = sr.ReadLine();
 					float size = (float)Double.Parse(sr.ReadLine());
 					// The size is parsed as a double and narrowed to float, because SaveConfigInfo
