@@ -74,7 +74,7 @@ namespace pictools
 				RegistryKey rk=Registry.LocalMachine.OpenSubKey(@"Software\belnevia\batchpictool",true);
 				if (rk != null)
 				{
-					rk.SetValue("version",(double)2.1);
+					rk.SetValue("version",2.1);
 					rk.SetValue("path",Application.StartupPath);
 				}
 			}
@@ -268,7 +268,7 @@ namespace pictools
 				FileStream fs=null;
 				if (fi.Exists == false)
 				{
-					fs =(FileStream)fi.Create();
+					fs =fi.Create();
 				}
 				if (fs ==null)
 				{
