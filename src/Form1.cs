@@ -125,15 +125,9 @@ namespace pictools
 						// mode 3, which leaves the picture at its original size.
 						Envirement.resize = 3;
 					}
-					info = sr.ReadLine();
-					int temp = Int32.Parse(info);
-					Envirement.width1 = temp;
-					info = sr.ReadLine();
-					temp = Int32.Parse(info);
-					Envirement.width2 = temp;
-					info = sr.ReadLine();
-					temp = Int32.Parse(info);
-					Envirement.height2 = temp;
+					Envirement.width1 = Int32.Parse(sr.ReadLine());
+					Envirement.width2 = Int32.Parse(sr.ReadLine());
+					Envirement.height2 = Int32.Parse(sr.ReadLine());
 					info = sr.ReadLine().Trim();
 					if (info == "1")
 					{
@@ -143,8 +137,7 @@ namespace pictools
 					{
 						Envirement.changeName = false;
 					}
-					info = sr.ReadLine().Trim();
-					Envirement.defaultName = info;
+					Envirement.defaultName = sr.ReadLine().Trim();
 					info = sr.ReadLine().Trim();
 					// Only an exact "0" turns format conversion off. Any other text turns it on.
 					if (info == "0")
@@ -1638,8 +1631,7 @@ namespace pictools
 
 		private void button9_Click(object sender, System.EventArgs e)
 		{
-			PreviewForm1 pf = new PreviewForm1(this);
-			pf.ShowDialog();
+			new PreviewForm1(this).ShowDialog();
 		}
 
 		private void comboBox2_SelectedIndexChanged(object sender, System.EventArgs e)
